@@ -675,53 +675,53 @@ public partial class LoopHandler : MonoBehaviour {
 			{
 				// A disabled logo renderer marks the first frame of the splash. Menu assets and
 				// music are loaded once here, and both logos start fully transparent.
-				if (!eCBGLogoRenderer.enabled)
+				if (!eLANBEVIALogoRenderer.enabled)
 				{
 					rl.LoadMenuAssets();
 					AudioManager.PlayMusic(AudioManager.MENU_MUSIC);
-					eCBGLogoRenderer.enabled = true;
-					eCBGNameRenderer.enabled = true;
+					eLANBEVIALogoRenderer.enabled = true;
+					eLANBEVIANameRenderer.enabled = true;
 					float fcj = 0;
 					Color vct;
-					vct = eCBGLogoRenderer.material.color;
+					vct = eLANBEVIALogoRenderer.material.color;
 					vct.a = fcj;
-					eCBGLogoRenderer.material.color = vct;
+					eLANBEVIALogoRenderer.material.color = vct;
 					float fck = 0;
 					Color vcu;
-					vcu = eCBGNameRenderer.material.color;
+					vcu = eLANBEVIANameRenderer.material.color;
 					vcu.a = fck;
-					eCBGNameRenderer.material.color = vcu;
+					eLANBEVIANameRenderer.material.color = vcu;
 					logoEffect1Script.Init();
 				}
 				else
 				{
 					// The logo fades in at 0.75 alpha per second, so it reaches full opacity in
 					// about 1.33 s.
-					float fcl = eCBGLogoRenderer.material.color.a + dt * 0.75f;
+					float fcl = eLANBEVIALogoRenderer.material.color.a + dt * 0.75f;
 					Color vcv;
-					vcv = eCBGLogoRenderer.material.color;
+					vcv = eLANBEVIALogoRenderer.material.color;
 					vcv.a = fcl;
-					eCBGLogoRenderer.material.color = vcv;
-					float fcm = eCBGNameRenderer.material.color.a + dt * 0.75f;
+					eLANBEVIALogoRenderer.material.color = vcv;
+					float fcm = eLANBEVIANameRenderer.material.color.a + dt * 0.75f;
 					Color vcw;
-					vcw = eCBGNameRenderer.material.color;
+					vcw = eLANBEVIANameRenderer.material.color;
 					vcw.a = fcm;
-					eCBGNameRenderer.material.color = vcw;
+					eLANBEVIANameRenderer.material.color = vcw;
 					// Alpha is clamped to exactly 1 before UPDATE_STATE, so the fade-out always
 					// starts from the same value.
-					if (eCBGLogoRenderer.material.color.a >= 1)
+					if (eLANBEVIALogoRenderer.material.color.a >= 1)
 					{
 						timer1 = 0;
 						float fcn = 1;
 						Color vcx;
-						vcx = eCBGLogoRenderer.material.color;
+						vcx = eLANBEVIALogoRenderer.material.color;
 						vcx.a = fcn;
-						eCBGLogoRenderer.material.color = vcx;
+						eLANBEVIALogoRenderer.material.color = vcx;
 						float fco = 1;
 						Color vcy;
-						vcy = eCBGNameRenderer.material.color;
+						vcy = eLANBEVIANameRenderer.material.color;
 						vcy.a = fco;
-						eCBGNameRenderer.material.color = vcy;
+						eLANBEVIANameRenderer.material.color = vcy;
 						loopSubState = UPDATE_STATE;
 					}
 				}
@@ -743,19 +743,19 @@ public partial class LoopHandler : MonoBehaviour {
 			{
 				// The fade-out keeps subtracting every frame, even after alpha drops below 0,
 				// while the license and sign-in checks below wait.
-				float fcp = eCBGLogoRenderer.material.color.a - dt * 0.75f;
+				float fcp = eLANBEVIALogoRenderer.material.color.a - dt * 0.75f;
 				Color vcz;
-				vcz = eCBGLogoRenderer.material.color;
+				vcz = eLANBEVIALogoRenderer.material.color;
 				vcz.a = fcp;
-				eCBGLogoRenderer.material.color = vcz;
-				float fcq = eCBGNameRenderer.material.color.a - dt * 0.75f;
+				eLANBEVIALogoRenderer.material.color = vcz;
+				float fcq = eLANBEVIANameRenderer.material.color.a - dt * 0.75f;
 				Color vda;
-				vda = eCBGNameRenderer.material.color;
+				vda = eLANBEVIANameRenderer.material.color;
 				vda.a = fcq;
-				eCBGNameRenderer.material.color = vda;
+				eLANBEVIANameRenderer.material.color = vda;
 				// Once the logo is invisible, the splash may leave only if loopOut becomes true.
 				// Otherwise this block repeats every frame until it does.
-				if (eCBGLogoRenderer.material.color.a <= 0)
+				if (eLANBEVIALogoRenderer.material.color.a <= 0)
 				{
 					bool loopOut = false;
 					// On iOS and desktop the only gate is isAppLicensed. Without a license the
@@ -815,8 +815,8 @@ public partial class LoopHandler : MonoBehaviour {
 						bgBlackRenderer.material.color = vdb;
 						// The splash objects are destroyed, not hidden, so SPLASH_STATE cannot be
 						// entered again in this session.
-						Destroy(eCBGLogoRenderer.gameObject);
-						Destroy(eCBGNameRenderer.gameObject);
+						Destroy(eLANBEVIALogoRenderer.gameObject);
+						Destroy(eLANBEVIANameRenderer.gameObject);
 						Destroy(buttonGPlusCloseCollider.transform.parent.gameObject);
 						AudioManager.PlaySoundFX(AudioManager.UI_SHOW_TITLE);
 						CleanUp();
@@ -1055,8 +1055,8 @@ public partial class LoopHandler : MonoBehaviour {
 					loopSubState = EXIT_STATE;
 					loopNewState = CREDITS_STATE;
 				}
-				else if (hitUiQuit
-				         || Input.GetKeyDown(KeyCode.Escape)
+				else if ((hitUiQuit
+				          || Input.GetKeyDown(KeyCode.Escape))
 				         && mainScreenTransitionScript.state == NONE)
 				{
 					buttonQuitScript.Init(0);

@@ -450,6 +450,42 @@ public partial class LoopHandler : MonoBehaviour {
 	}
 	
 	
+	private void OnEnable() {
+		EtceteraAndroid.alertButtonClickedEvent += AlertButtonClickedEvent;
+		GoogleIAB.billingSupportedEvent += BillingSupportedEvent;
+		GoogleIAB.queryInventorySucceededEvent += QueryInventorySucceededEvent;
+		GoogleIAB.purchaseSucceededEvent += PurchaseSucceededEvent;
+		GoogleIAB.purchaseFailedEvent += PurchaseFailedEvent;
+		GoogleIAB.consumePurchaseSucceededEvent += ConsumePurchaseSucceededEvent;
+		GoogleIAB.consumePurchaseFailedEvent += ConsumePurchaseFailedEvent;
+		ChartboostAndroid.didCacheInterstitialEvent += DidCacheInterstitialEvent;
+		ChartboostAndroid.didFailToCacheInterstitialEvent += DidFailToCacheInterstitialEvent;
+		ChartboostAndroid.didCacheMoreAppsEvent += DidCacheMoreAppsEvent;
+		ChartboostAndroid.didFailToCacheMoreAppsEvent += DidFailToCacheMoreAppsEvent;
+		ChartboostAndroid.didCompleteRewardedVideoEvent += DidCompleteRewardedVideoEvent;
+		ChartboostAndroid.didFailToLoadRewardedVideoEvent += DidFailToLoadRewardedVideoEvent;
+		AdMobAndroid.interstitialReceivedAdEvent += InterstitialReceivedAdEvent;
+		AdMobAndroid.interstitialFailedToReceiveAdEvent += InterstitialFailedToReceiveAdEvent;
+	}
+	
+	private void OnDisable() {
+		EtceteraAndroid.alertButtonClickedEvent -= AlertButtonClickedEvent;
+		GoogleIAB.billingSupportedEvent -= BillingSupportedEvent;
+		GoogleIAB.queryInventorySucceededEvent -= QueryInventorySucceededEvent;
+		GoogleIAB.purchaseSucceededEvent -= PurchaseSucceededEvent;
+		GoogleIAB.purchaseFailedEvent -= PurchaseFailedEvent;
+		GoogleIAB.consumePurchaseSucceededEvent -= ConsumePurchaseSucceededEvent;
+		GoogleIAB.consumePurchaseFailedEvent -= ConsumePurchaseFailedEvent;
+		ChartboostAndroid.didCacheInterstitialEvent -= DidCacheInterstitialEvent;
+		ChartboostAndroid.didFailToCacheInterstitialEvent -= DidFailToCacheInterstitialEvent;
+		ChartboostAndroid.didCacheMoreAppsEvent -= DidCacheMoreAppsEvent;
+		ChartboostAndroid.didFailToCacheMoreAppsEvent -= DidFailToCacheMoreAppsEvent;
+		ChartboostAndroid.didCompleteRewardedVideoEvent -= DidCompleteRewardedVideoEvent;
+		ChartboostAndroid.didFailToLoadRewardedVideoEvent -= DidFailToLoadRewardedVideoEvent;
+		AdMobAndroid.interstitialReceivedAdEvent -= InterstitialReceivedAdEvent;
+		AdMobAndroid.interstitialFailedToReceiveAdEvent -= InterstitialFailedToReceiveAdEvent;
+	}
+	
 	private void AlertButtonClickedEvent(string positiveButton) {
 		if (positiveButton == "Quit") {
 			Application.Quit();

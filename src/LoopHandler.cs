@@ -197,6 +197,7 @@ public partial class LoopHandler : MonoBehaviour
 		private string ADMOB_INTERSTITIAL_ID_ANDROID = "YOUR_ADMOB_INTERSTITIAL_ID_ANDROID";
 		private string ADMOB_BANNER_ID_IOS = "YOUR_ADMOB_BANNER_ID_IOS";
 		private string ADMOB_INTERSTITIAL_ID_IOS = "YOUR_ADMOB_INTERSTITIAL_ID_IOS";
+		private string BILLING_PUBLIC_KEY_ANDROID = "YOUR_BILLING_PUBLIC_KEY_ANDROID";
 	
 		/// <summary>
 		/// lastAvailableCoins holds an earlier coin total, so a change can be found by comparing it
@@ -590,9 +591,104 @@ public partial class LoopHandler : MonoBehaviour
 		public MeshFilter energyBarForegroundMeshFilter;
 		
 		/// <summary>
-		/// Runs once when the component starts. devicePlatform must already hold the right value by
-		/// then. Its default of 0 equals PLATFORM_IOS, so a device whose platform was never set is
-		/// handled as iOS here.
+		/// Runs once when the scene is loaded, before any Start and the first Update. It binds the
+		/// private references from the public renderers and texts of the same name, sets the
+		/// platform and screen statics, reads the saved data, fits the screen and shows the splash.
+		/// </summary>
+		public virtual void Awake()
+		{
+			Bind(buttonStartRenderer, out buttonStartCollider, out buttonStartScript);
+			Bind(buttonMoreGamesRenderer, out buttonMoreGamesCollider, out buttonMoreGamesScript);
+			Bind(buttonSocialGamingRenderer, out buttonSocialGamingCollider, out buttonSocialGamingScript);
+			Bind(buttonCreditsRenderer, out buttonCreditsCollider, out buttonCreditsScript);
+			Bind(buttonQuitRenderer, out buttonQuitCollider, out buttonQuitScript);
+			Bind(buttonClearDataRenderer, out buttonClearDataCollider, out buttonClearDataScript);
+			Bind(buttonHowToOnRenderer, out buttonHowToOnCollider, out buttonHowToOnScript);
+			Bind(buttonMusicOnRenderer, out buttonMusicOnCollider, out buttonMusicOnScript);
+			Bind(buttonSoundOnRenderer, out buttonSoundOnCollider, out buttonSoundOnScript);
+			Bind(buttonBack01Renderer, out buttonBack01Collider, out buttonBack01Script);
+			Bind(buttonBack02Renderer, out buttonBack02Collider, out buttonBack02Script);
+			Bind(buttonBack03Renderer, out buttonBack03Collider, out buttonBack03Script);
+			Bind(buttonBack04Renderer, out buttonBack04Collider, out buttonBack04Script);
+			Bind(buttonMenu01Renderer, out buttonMenu01Collider, out buttonMenu01Script);
+			Bind(buttonMenu02Renderer, out buttonMenu02Collider, out buttonMenu02Script);
+			Bind(buttonResume01Renderer, out buttonResume01Collider, out buttonResume01Script);
+			Bind(buttonResume02Renderer, out buttonResume02Collider, out buttonResume02Script);
+			Bind(buttonRetryRenderer, out buttonRetryCollider, out buttonRetryScript);
+			Bind(buttonPauseRenderer, out buttonPauseCollider, out buttonPauseScript);
+			Bind(buttonRunBeginnerRenderer, out buttonRunBeginnerCollider, out buttonRunBeginnerScript);
+			Bind(buttonRunAdvancedRenderer, out buttonRunAdvancedCollider, out buttonRunAdvancedScript);
+			Bind(buttonShopRenderer, out buttonShopCollider, out buttonShopScript);
+			Bind(buttonFreeCoinsRenderer, out buttonFreeCoinsCollider, out buttonFreeCoinsScript);
+			Bind(buttonRemoveAdsRenderer, out buttonRemoveAdsCollider, out buttonRemoveAdsScript);
+			Bind(buttonBuyCoinsRenderer, out buttonBuyCoinsCollider, out buttonBuyCoinsScript);
+			Bind(buttonShopExtenderRenderer, out buttonShopExtenderCollider, out buttonShopExtenderScript);
+			Bind(buttonItemPurchase01Renderer, out buttonItemPurchase01Collider, out buttonItemPurchase01Script);
+			Bind(buttonItemPurchase02Renderer, out buttonItemPurchase02Collider, out buttonItemPurchase02Script);
+			Bind(buttonItemPurchase03Renderer, out buttonItemPurchase03Collider, out buttonItemPurchase03Script);
+			Bind(buttonItemPurchase04Renderer, out buttonItemPurchase04Collider, out buttonItemPurchase04Script);
+			Bind(buttonItemPurchase05Renderer, out buttonItemPurchase05Collider, out buttonItemPurchase05Script);
+			Bind(buttonItemPurchase06Renderer, out buttonItemPurchase06Collider, out buttonItemPurchase06Script);
+			Bind(buttonItemPurchase07Renderer, out buttonItemPurchase07Collider, out buttonItemPurchase07Script);
+			Bind(buttonItemPurchase08Renderer, out buttonItemPurchase08Collider, out buttonItemPurchase08Script);
+			Bind(buttonItemPurchase09Renderer, out buttonItemPurchase09Collider, out buttonItemPurchase09Script);
+			Bind(buttonItemPurchase10Renderer, out buttonItemPurchase10Collider, out buttonItemPurchase10Script);
+			Bind(buttonItemPurchase11Renderer, out buttonItemPurchase11Collider, out buttonItemPurchase11Script);
+			Bind(buttonCoinsPurchase01Renderer, out buttonCoinsPurchase01Collider, out buttonCoinsPurchase01Script);
+			Bind(buttonCoinsPurchase02Renderer, out buttonCoinsPurchase02Collider, out buttonCoinsPurchase02Script);
+			Bind(buttonCoinsPurchase03Renderer, out buttonCoinsPurchase03Collider, out buttonCoinsPurchase03Script);
+			Bind(buttonCoinsPurchase04Renderer, out buttonCoinsPurchase04Collider, out buttonCoinsPurchase04Script);
+			Bind(buttonCoinsPurchase05Renderer, out buttonCoinsPurchase05Collider, out buttonCoinsPurchase05Script);
+			Bind(buttonActionJumpRenderer, out buttonActionJumpCollider, out buttonActionJumpScript);
+			Bind(buttonActionShootRenderer, out buttonActionShootCollider, out buttonActionShootScript);
+			Bind(buttonLifeUpInGameRenderer, out buttonLifeUpInGameCollider, out buttonLifeUpScript);
+			Bind(buttonInvincibilityInGameRenderer, out buttonInvincibilityInGameCollider, out buttonInvincibilityScript);
+			Bind(buttonMegabombInGameRenderer, out buttonMegabombInGameCollider, out buttonMegabombScript);
+			textPauseScript = textPause.GetComponent<SimpleTextHandler>();
+			textGameOverScript = textGameOver.GetComponent<SimpleTextHandler>();
+			textEnemyMsgScript = textEnemyMsg.GetComponent<SimpleTextHandler>();
+			textEnemyCountScript = textEnemyCount.GetComponent<SimpleTextHandler>();
+			textShootLeftScript = textShootLeft.GetComponent<SimpleTextHandler>();
+			textPlaytimeMsgScript = textPlaytimeMsg.GetComponent<SimpleTextHandler>();
+			textPlaytimeScoreScript = textPlaytimeScore.GetComponent<SimpleTextHandler>();
+			textBossMsgScript = textBossMsg.GetComponent<SimpleTextHandler>();
+			textBossScoreScript = textBossScore.GetComponent<SimpleTextHandler>();
+			logoEffect1Script = eLANBEVIALogoRenderer.GetComponent<LogoEffectHandler>();
+			logoEffect2Script = eLANBEVIANameRenderer.GetComponent<LogoEffectHandler>();
+			mainCamera = Camera.main;
+			eGameTitleTransform = eGameTitleRenderer.transform;
+			buttonRemoveAdsTransform = buttonRemoveAdsRenderer.transform;
+			buttonBuyCoinsTransform = buttonBuyCoinsRenderer.transform;
+
+			if (Application.platform == RuntimePlatform.Android)
+				devicePlatform = PLATFORM_ANDROID;
+			else if (Application.platform == RuntimePlatform.IPhonePlayer)
+				devicePlatform = PLATFORM_IOS;
+			else
+				devicePlatform = PLATFORM_DESKTOP;
+			xWidth = Screen.width;
+			yHeight = Screen.height;
+			// Width over height cut to two decimals, as the SCREEN_AR_* values read (1280 x 720 gives 1.77).
+			deviceScreenAR = (int)(xWidth * 100 / yHeight) / 100f;
+
+			InitUserData();
+			AdjustToCurrentScreen();
+			ActivateUI();
+		}
+
+		/// <summary>
+		/// A button's object holds its Collider beside its handler script (ButtonStandardHandler,
+		/// or BounceEffect for the in-game offers).
+		/// </summary>
+		private void Bind<T>(MeshRenderer buttonRenderer, out Collider buttonCollider, out T buttonScript) where T : Component
+		{
+			buttonCollider = buttonRenderer.collider;
+			buttonScript = buttonRenderer.GetComponent<T>();
+		}
+
+		/// <summary>
+		/// Runs once when the component starts. devicePlatform already holds the right value by
+		/// then, as Awake sets it before any Start.
 		/// </summary>
 		public virtual void Start()
 		{
@@ -600,6 +696,7 @@ public partial class LoopHandler : MonoBehaviour
 			{
 				if (devicePlatform == PLATFORM_ANDROID)
 				{
+					GoogleIAB.init(BILLING_PUBLIC_KEY_ANDROID);
 				}
 				else if (devicePlatform == PLATFORM_IOS)
 				{
