@@ -450,6 +450,8 @@ public class PlayerHandler : MonoBehaviour {
 		lastSpeed = 0;
 		
 		causeOfDeath = NONE;
+		// The previous player may have raised the game over again in its last frame.
+		LoopHandler.needGameOverState = false;
 		
 		magnetTimer = 0;
 		waitForCamReposition = true;
