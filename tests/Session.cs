@@ -10,10 +10,24 @@ namespace Tests
 	{
 		public readonly StringWriter Output = new StringWriter();
 		public readonly Host Host;
+		public readonly string PrefsFile;
+		private readonly bool desktop;
 
-		public Session(bool desktop = false, string prefs = null)
+		public Session(bool desktop = false, string prefsFile = null)
 		{
-			Host = new Host(desktop, prefs ?? Path.GetTempFileName(), 1, Output);
+			this.desktop = desktop;
+			PrefsFile = prefsFile ?? SavedData();
+			Host = new Host(desktop, PrefsFile, 1, Output);
+		}
+
+		// A saved-data file holding the given keys and values ("availableCoins", 50000, ...).
+		public static string SavedData(params object[] keysAndValues)
+		{
+			string path = Path.GetTempFileName();
+			using (StreamWriter file = new StreamWriter(path))
+				for (int i = 0; i + 1 < keysAndValues.Length; i += 2)
+					file.Write(keysAndValues[i] + "\t" + keysAndValues[i + 1] + "\n");
+			return path;
 		}
 
 		// Runs the commands and answers what they printed.
@@ -22,6 +36,17 @@ namespace Tests
 			int start = Output.GetStringBuilder().Length;
 			foreach (string command in commands) Host.Execute(command);
 			return Output.ToString().Substring(start);
+		}
+
+		// From the start through the loading screen and the splash (on Android the sign-in panel is
+		// closed) to the main menu.
+		public string ToMainMenu()
+		{
+			string printed = Run("wait 14");
+			if (!desktop) printed += Run("tap buttonGPlusClose");
+			printed += Run("wait 2");
+			Assert.Equal(LoopHandler.MAIN_STATE, LoopHandler.loopMainState);
+			return printed;
 		}
 
 		public void NoErrors()
