@@ -25,30 +25,6 @@ namespace UnityEngine
 		internal static double time;
 		internal static int pendingLevel = -1;
 
-		internal static void Clear()
-		{
-			foreach (GameObject go in objects) {
-				go.destroyed = true;
-				foreach (Component c in go.components) c.destroyed = true;
-			}
-			objects.Clear();
-			scripts.Clear();
-			colliders.Clear();
-			renderers.Clear();
-			animations.Clear();
-			cameras.Clear();
-			coroutines.Clear();
-			pendingDestroys.Clear();
-			builders.Clear();
-			posted = new List<Action>();
-			building = false;
-			frame = 0;
-			time = 0;
-			pendingLevel = -1;
-			Physics.triggerPairs.Clear();
-			Physics.ignoredLayers.Clear();
-		}
-
 		internal static void Attach(GameObject go, Component c)
 		{
 			c.m_GameObject = go;

@@ -22,33 +22,6 @@ namespace UnityEngine
 		public static bool QuitRequested;
 		public static List<string> Errors = new List<string>();
 
-		// Forgets every object, scene builder, time, input, prefs file, report, posted action,
-		// the Random seed and the Social state.
-		public static void Reset()
-		{
-			Engine.Clear();
-			FrameTime = 1f / 30f;
-			Platform = RuntimePlatform.Android;
-			SetScreen(1280, 720, 320f);
-			Screen.sleepTimeout = SleepTimeout.SystemSetting;
-			Touches = new Touch[0];
-			MouseHeld = false;
-			MouseDown = false;
-			MousePosition = Vector3.zero;
-			KeysDown = new HashSet<string>();
-			HorizontalAxis = 0f;
-			Acceleration = Vector3.zero;
-			Reported = null;
-			QuitRequested = false;
-			Errors = new List<string>();
-			PlayerPrefs.Use(null);
-			Random.Reseed(null);
-			Social.Reset();
-			Resources.Reset();
-			RenderSettings.Reset();
-			LightmapSettings.lightmaps = new LightmapData[0];
-		}
-
 		public static void RegisterScene(int index, Action build) { Engine.builders[index] = build; }
 
 		// What Application.LoadLevel does, but at once.

@@ -108,20 +108,6 @@ namespace UnityEngine
 	public static class Physics
 	{
 		internal static Dictionary<long, Collider[]> triggerPairs = new Dictionary<long, Collider[]>();
-		internal static readonly HashSet<int> ignoredLayers = new HashSet<int>();
-
-		// The layer collision matrix: pairs of layers set to ignore each other get no trigger messages.
-		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
-		{
-			int key = Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2);
-			if (ignore) ignoredLayers.Add(key);
-			else ignoredLayers.Remove(key);
-		}
-
-		public static bool GetIgnoreLayerCollision(int layer1, int layer2)
-		{
-			return ignoredLayers.Contains(Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2));
-		}
 
 		// True when a working collider on a layer in layerMask meets the capsule from start to end.
 		public static bool CheckCapsule(Vector3 start, Vector3 end, float radius, int layerMask)
@@ -209,11 +195,10 @@ namespace UnityEngine
 			if (a.Working && b.Working) Engine.SendToObject(b.m_GameObject, message, a);
 		}
 
-		// Colliders on one object or on one Rigidbody never touch each other; nor do ignored layer pairs.
+		// Colliders on one object or on one Rigidbody never touch each other.
 		static bool Interacts(Collider a, Collider b)
 		{
 			if (ReferenceEquals(a.m_GameObject, b.m_GameObject)) return false;
-			if (ignoredLayers.Count > 0 && GetIgnoreLayerCollision(a.m_GameObject.layer, b.m_GameObject.layer)) return false;
 			Rigidbody ra = a.attachedRigidbody;
 			return ra == null || !ReferenceEquals(ra, b.attachedRigidbody);
 		}

@@ -8,9 +8,9 @@ namespace UnityEngine
 	{
 		static System.Random generator = new System.Random();
 
-		internal static void Reseed(int? seed)
+		internal static void Reseed(int seed)
 		{
-			generator = seed.HasValue ? new System.Random(seed.Value) : new System.Random();
+			generator = new System.Random(seed);
 		}
 
 		// A float in 0..1, both ends included.

@@ -232,21 +232,10 @@ namespace UnityEngine
 	public static class RenderSettings
 	{
 		public static bool fog;
-		public static FogMode fogMode;
-		public static Color fogColor;
-		public static float fogEndDistance;
-		public static Color ambientLight;
-
-		static RenderSettings() { Reset(); }
-
-		internal static void Reset()
-		{
-			fog = false;
-			fogMode = FogMode.ExponentialSquared;
-			fogColor = new Color(0.5f, 0.5f, 0.5f, 1f);
-			fogEndDistance = 300f;
-			ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
-		}
+		public static FogMode fogMode = FogMode.ExponentialSquared;
+		public static Color fogColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+		public static float fogEndDistance = 300f;
+		public static Color ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
 	}
 
 	public sealed class LightmapData

@@ -19,8 +19,6 @@ namespace UnityEngine
 		static readonly string[] soundExtensions = { ".wav", ".mp3", ".ogg", ".aif", ".aiff" };
 		static readonly string[] imageExtensions = { ".png", ".jpg", ".jpeg", ".tga", ".psd", ".gif", ".bmp" };
 
-		internal static void Reset() { loaded.Clear(); }
-
 		// Names match regardless of case, as in Unity; an exact match is preferred.
 		static string FindFile(string path)
 		{

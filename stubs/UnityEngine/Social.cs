@@ -41,13 +41,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, long> scores = new Dictionary<string, long>();
 		static readonly Dictionary<string, double> achievements = new Dictionary<string, double>();
 
-		internal static void Reset()
-		{
-			user = new LocalUser();
-			scores.Clear();
-			achievements.Clear();
-		}
-
 		public static ILocalUser localUser { get { return user; } }
 
 		static void Answer(Action<bool> callback, bool success)
