@@ -115,20 +115,25 @@ namespace Example
 			}
 
 			// Its beam sweeps 30 ahead once the shoot clip has played; it kills the player, and the
-			// player's shots go through it (ENEMY_01 tagged wpn_gun, as the enemy shots).
+			// player's shots go through it (ENEMY_01 tagged wpn_gun, as the enemy shots). A body of
+			// its own: what crosses the beam is not a hit on the alien.
 			if (type == EnemyHandler.ALIEN_03_BLUE) {
 				MeshRenderer beam = Parts.Effect("alienBeamGO", go.transform, new Vector3(0, 1.2f, 0.8f), new Vector3(0, 0, 15), new Vector3(0.4f, 0.4f, 30));
 				EnemyPart(beam.gameObject);
 				Parts.Trigger(beam.gameObject, new Vector3(0, 0, 15), new Vector3(0.4f, 0.4f, 30));
+				Parts.Body(beam.gameObject);
 				alien.alienBeamGO = Inactive(beam);
 			}
 			return root.transform;
 		}
 
-		// The ship core floats 17.75 up, above the ship level's run (9.65): its nucleus, 6 under
-		// it, is where the player's shots (1.4 above the run) hit it, on the second, sphere
-		// collider; the box collider is its body once it falls. The beam leaves the nucleus towards
-		// the player and is 25 long at full size.
+		// The ship core floats 17.75 up, above the ship level's run (9.65). Its nucleus hangs 6
+		// under it at the end of arm2, where the player's shots (1.4 above the run) hit its sphere
+		// collider (part of the core's Rigidbody, so the hits reach EnemyHandler); the box collider
+		// is its body once it falls. The dodge and the escape raise arm2 90 degrees about x, which
+		// swings the nucleus up to the core's height, out of the shots and of the player's way,
+		// while the nucleus turns back by as much, so that it keeps facing the player. The beam
+		// leaves the nucleus towards the player and is 25 long at full size.
 		static Transform Boss(out EnemyHandler boss)
 		{
 			GameObject root = EngineHost.CreatePrefab("alienShipCoreBoss");
@@ -136,25 +141,28 @@ namespace Example
 			go.layer = StageHandler.ENEMY_01;
 			go.tag = StageHandler.ALIEN;
 			Parts.Box(go, new Vector3(0, -2, 0), new Vector3(8, 8, 6), true);
-			SphereCollider nucleusSphere = Parts.Sphere(go, new Vector3(0, -6, 0), 1.5f, true);
 			Parts.AddMesh(go, new Vector3(0, -4, 0), new Vector3(10, 14, 6));
 			Parts.Body(go);
 			boss = go.AddComponent<EnemyHandler>();
 			boss.type = EnemyHandler.ALIEN_SHIP_CORE_BOSS;
 			boss.walkAnimationSpeed = 1;
 			go.AddComponent<VisibilityHandler>().enemyScript = boss;
-			boss.nucleusSphereCollider = nucleusSphere;
 
-			MeshRenderer nucleus = Parts.Solid("coreNucleus", go.transform, new Vector3(0, -6, 0), Vector3.zero, new Vector3(3, 3, 3));
+			boss.arm2Transform = Parts.Solid("arm2", go.transform, Vector3.zero, new Vector3(0, -3, 0), new Vector3(1, 6, 1)).transform;
+			MeshRenderer nucleus = Parts.Solid("coreNucleus", boss.arm2Transform, new Vector3(0, -6, 0), Vector3.zero, new Vector3(3, 3, 3));
+			nucleus.gameObject.layer = StageHandler.ENEMY_01;
+			nucleus.gameObject.tag = StageHandler.ALIEN;
+			boss.nucleusSphereCollider = Parts.Sphere(nucleus.gameObject, Vector3.zero, 1.5f, true);
 			nucleus.transform.localEulerAngles = new Vector3(90, 0, 0);
 			boss.coreNucleusTransform = nucleus.transform;
 			// Along the nucleus' -y, which faces the player while the nucleus is turned 90 about x.
+			// A body of its own: what crosses the beam is not a hit on the core.
 			MeshRenderer beam = Parts.Effect("alienBeamGO", nucleus.transform, Vector3.zero, new Vector3(0, -12.5f, 0), new Vector3(0.8f, 25, 0.8f));
 			EnemyPart(beam.gameObject);
 			Parts.Trigger(beam.gameObject, new Vector3(0, -12.5f, 0), new Vector3(0.8f, 25, 0.8f));
+			Parts.Body(beam.gameObject);
 			boss.alienBeamGO = Inactive(beam);
 			boss.coreFlare = Inactive(Parts.Effect("coreFlare", nucleus.transform, Vector3.zero, Vector3.zero, new Vector3(3.5f, 3.5f, 3.5f))).transform;
-			boss.arm2Transform = Parts.Solid("arm2", go.transform, new Vector3(0, -3, 0), new Vector3(0, -1.5f, 0), new Vector3(1, 3, 1)).transform;
 			boss.coreDeathParticles = Parts.Particles("coreDeathParticles", go.transform, new Vector3(0, -6, 0));
 			boss.shadowTransform = Inactive(Shadow(root.transform).transform).transform;
 			return root.transform;

@@ -22,6 +22,8 @@ namespace Example
 			BoxCollider playerBox = Parts.Trigger(root, new Vector3(0, 1.1f, 0), new Vector3(1, 2.2f, 1));
 			BoxCollider exoskeletonBox = Parts.Trigger(root, new Vector3(0, 1.75f, 0), new Vector3(2, 3.5f, 2));
 			exoskeletonBox.enabled = false;
+			// Its Rigidbody: the blocks' triggers have none, and Unity reports a trigger only where
+			// one of the two has one.
 			Parts.Body(root);
 			// The run and jump clips of each weapon are named states of this Animation.
 			root.AddComponent<Animation>();
@@ -43,10 +45,14 @@ namespace Example
 			exoskeleton.AddComponent<Animation>();
 			player.exoskeletonGO = exoskeleton;
 
-			// The shield: its field on the INVINCIBILITY_FIELD layer kills what it touches.
+			// The shield: its field on the INVINCIBILITY_FIELD layer kills what it touches. It has
+			// a body of its own, as the flame and the megabomb below: a collider under the player's
+			// Rigidbody would be part of the player's body, and what it touches would reach
+			// PlayerHandler as if it touched the player.
 			MeshRenderer shield = Parts.Effect("invincibilityGO", t, Vector3.zero, new Vector3(0, 1.1f, 0), new Vector3(3, 3, 3));
 			shield.gameObject.layer = StageHandler.INVINCIBILITY_FIELD;
 			Parts.Sphere(shield.gameObject, new Vector3(0, 1.1f, 0), 1.5f, true);
+			Parts.Body(shield.gameObject);
 			player.invincibilityGO = Inactive(shield);
 
 			GameObject magnet = Build.Object("magnetGO1", t, Vector3.zero);
@@ -78,6 +84,7 @@ namespace Example
 			flameDamage.layer = StageHandler.PLAYER_SHOOT;
 			flameDamage.tag = StageHandler.WPN_FLAMETHROWER;
 			BoxCollider flameBox = Parts.Trigger(flameDamage, new Vector3(0, 1.4f, -5), new Vector3(2.5f, 1.5f, 10));
+			Parts.Body(flameDamage);
 			flameBox.enabled = false;
 			player.flameCollider = flameBox;
 			player.flamethrowerCollider = flameBox;
@@ -93,6 +100,7 @@ namespace Example
 			MeshRenderer megabomb = Parts.Effect("fxMegaBombHandler", t, new Vector3(0, 0, 16), Vector3.zero, Vector3.one);
 			megabomb.gameObject.layer = StageHandler.EXPLOSION;
 			Parts.Trigger(megabomb.gameObject, Vector3.zero, Vector3.one);
+			Parts.Body(megabomb.gameObject);
 			player.fxMegaBombHandler = megabomb.gameObject.AddComponent<ExplosionFXHandler>();
 			megabomb.gameObject.SetActive(false);
 

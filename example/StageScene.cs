@@ -162,12 +162,18 @@ namespace Example
 			return root.transform;
 		}
 
+		// Generation stops this far before a passage's door. The generator places the elements one
+		// generation distance ahead of the player (the big aliens up to 5 further, 0.6 deep), and
+		// the player meets the gate 1.5 before its middle; so the last ones land before the door,
+		// none in the passage, where the player is steered to its centre and cannot jump.
+		const float STOP_GEN_BEFORE_DOOR = PlayerPrefab.GEN_POINT_DISTANCE + 6;
+
 		// The passage into the ship (enter) and out of it (exit), PASSAGE_BLOCK_LENGTH long. The
 		// entrance is placed turned 180 degrees and the exit not turned, so along the run the
 		// entrance goes from its local z 0 to 25 and the exit from 25 to 0. Along the run, s metres
-		// in: its door, generation stopped, the end of the stretch, the gallery that climbs to the
-		// ship level (enter) or comes down from it (exit), the footsteps of the new ground, and
-		// generation started again a level up at the new height.
+		// in: generation stopped (on the road before it), its door, the end of the stretch, the
+		// gallery that climbs to the ship level (enter) or comes down from it (exit), the footsteps
+		// of the new ground, and generation started again a level up at the new height.
 		static Transform MetroPassage(string name, int blockType)
 		{
 			bool enter = blockType == StageHandler.METRO_PASSAGE_ENTER;
@@ -187,7 +193,7 @@ namespace Example
 			door.AddComponent<ObjectHandler>();
 			Parts.Solid("door", door.transform, new Vector3(0, 0, 3 * ahead), new Vector3(0, 3, 0), new Vector3(8, 6, 0.3f));
 
-			Parts.Gate("stopGen", t, new Vector3(0, enter ? STREET_Y : SHIP_Y, z(0.5f)), StageHandler.STOP_GEN, null);
+			Parts.Gate("stopGen", t, new Vector3(0, enter ? STREET_Y : SHIP_Y, z(0.5f - STOP_GEN_BEFORE_DOOR)), StageHandler.STOP_GEN, null);
 			Parts.Gate("endOfEnv", t, new Vector3(0, enter ? STREET_Y : SHIP_Y, z(1)), StageHandler.END_OF_ENV, null);
 			Parts.Gate("nearGallery", t, new Vector3(0, enter ? STREET_Y : SHIP_Y, z(2)), StageHandler.NEAR_GALLERY, null);
 

@@ -222,6 +222,11 @@ namespace Tests
 			// The city stretch ends in the passage to the metro, the metro stretch in its boss.
 			Assert.True(PlayUntil(session, 90, () => StageHandler.actualEnv == StageHandler.METRO_STATE, seekBonuses: true));
 			Assert.Contains("textPlaytimeMsg: Area Bonus!", session.Run("show"));
+			// Generation stopped a generation distance before the door: nothing lies in the passage
+			// or on its ramp, where the player is steered to the centre and cannot jump.
+			Vector3 me = PlayerHandler.objectTransform.position;
+			Assert.DoesNotContain(Live<Collider>(), c => (c.gameObject.layer == StageHandler.ENEMY_01 || c.gameObject.layer == StageHandler.ENEMY_02)
+				&& c.enabled && me.z - c.bounds.max.z > 0 && me.z - c.bounds.min.z < 50 && c.bounds.min.y < me.y + 2.2f);
 			Assert.True(PlayUntil(session, 30, () => Boss() != null, seekBonuses: true));
 			EnemyHandler boss = Boss();
 			Assert.Equal(EnemyHandler.LIVE, boss.state);
@@ -266,6 +271,10 @@ namespace Tests
 			}, seekBonuses: true, spareTheBoss: true));
 			Assert.True(raised && lowered && beam, "raised " + raised + " lowered " + lowered + " beam " + beam);
 			Assert.Equal(EnemyHandler.ESCAPE, boss.subState);
+			// Left behind, it swings its nucleus up out of the way of the player who runs on under it
+			// (above the robot's box, 3.5 high, at the top of a jump).
+			Assert.True(PlayUntil(session, 3, () => PlayerHandler.objectTransform.position.z < boss.transform.position.z - 2));
+			Assert.True(boss.nucleusSphereCollider.bounds.min.y > PlayerHandler.PLAYER_SHIP_MAX_Y + 3.5f);
 			Assert.Equal(0, StageHandler.destroyedCoreCount);
 			Assert.Equal(0, LoopHandler.destroyCore01Ach);
 			// The stage goes on to the city.
@@ -331,10 +340,10 @@ namespace Tests
 						int layer = go.layer;
 						bool threat = layer == StageHandler.ENEMY_01 || layer == StageHandler.ENEMY_02;
 						if (!threat && (layer < StageHandler.BONUS_WEAPON || layer > StageHandler.BONUS_MAGNET) || !go.activeInHierarchy) continue;
-						// The ship core is hit on its nucleus, its second collider.
-						EnemyHandler enemy = go.GetComponent<EnemyHandler>();
+						// The ship core is hit on its nucleus, a collider of the core's Rigidbody below it.
+						Collider c = go.GetComponent<Collider>();
+						EnemyHandler enemy = c != null && c.attachedRigidbody != null ? c.attachedRigidbody.GetComponent<EnemyHandler>() : null;
 						bool boss = enemy != null && enemy.type == EnemyHandler.ALIEN_SHIP_CORE_BOSS;
-						Collider c = boss ? enemy.nucleusSphereCollider : go.GetComponent<Collider>();
 						ElementHandler element = go.GetComponent<ElementHandler>();
 						if (c == null || !c.enabled || element != null && element.state == ElementHandler.DEAD) continue;
 						Thing thing = new Thing { Box = c.bounds, Threat = threat, Bonus = !threat, Alien = go.CompareTag(StageHandler.ALIEN) };
@@ -388,7 +397,7 @@ namespace Tests
 						float score = (blocked(x) ? 100 : 0) + danger(x) + 0.1f * Mathf.Abs(x - me.x) - (x == aim ? 0.5f : 0) - (x == lastGoal ? 0.3f : 0);
 						if (seekBonuses)
 							foreach (Thing thing in things)
-								if (thing.Bonus && Mathf.Abs(thing.Box.center.x - x) < 0.8f && me.z - thing.Box.center.z > 0 && me.z - thing.Box.center.z < 25) score -= 0.6f;
+								if (thing.Bonus && Mathf.Abs(thing.Box.center.x - x) < 0.8f && me.z - thing.Box.center.z > 0 && me.z - thing.Box.center.z < 25) score -= 1f;
 						if (score < best) { best = score; goal = x; }
 					}
 					lastGoal = goal;

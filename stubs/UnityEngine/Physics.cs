@@ -186,13 +186,17 @@ namespace UnityEngine
 				if (!triggerPairs.ContainsKey(old.Key)) Deliver(old.Value, "OnTriggerExit");
 		}
 
-		// To the scripts of both objects, while both colliders still work.
+		// To the scripts of both colliders' objects, and of their Rigidbodies' objects where those
+		// are others (a child's collider is part of the Rigidbody above it), while both work.
 		static void Deliver(Collider[] pair, string message)
 		{
 			Collider a = pair[0], b = pair[1];
 			if (!a.Working || !b.Working) return;
+			Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
 			Engine.SendToObject(a.m_GameObject, message, b);
+			if (ra != null && !ReferenceEquals(ra.m_GameObject, a.m_GameObject) && a.Working && b.Working) Engine.SendToObject(ra.m_GameObject, message, b);
 			if (a.Working && b.Working) Engine.SendToObject(b.m_GameObject, message, a);
+			if (rb != null && !ReferenceEquals(rb.m_GameObject, b.m_GameObject) && a.Working && b.Working) Engine.SendToObject(rb.m_GameObject, message, a);
 		}
 
 		// Colliders on one object or on one Rigidbody never touch each other.
