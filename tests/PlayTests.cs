@@ -16,13 +16,9 @@ namespace Tests
 		// saved data.
 		private static Session InRun(string runButton, params object[] saved)
 		{
-			object[] all = new object[saved.Length + 2];
-			all[0] = "howToOn";
-			all[1] = 0;
-			saved.CopyTo(all, 2);
-			Session session = new Session(false, Session.SavedData(all));
-			session.ToMainMenu();
-			session.Run("tap buttonStart", "wait 2", "tap " + runButton, "wait 4.5");
+			Session session = new Session(false, Session.HowToOff(saved));
+			session.ToStageSelect();
+			session.Run("tap " + runButton, "wait 4.5");
 			Assert.Equal(StageHandler.UPDATING, StageHandler.stageState);
 			return session;
 		}
@@ -142,7 +138,7 @@ namespace Tests
 
 		private static void HudOffers(bool desktop)
 		{
-			Session session = new Session(desktop, Session.SavedData("howToOn", 0, "invincibilityDurationLevel", 3));
+			Session session = new Session(desktop, Session.HowToOff("invincibilityDurationLevel", 3));
 			session.ToMainMenu();
 			string offer = session.Run("tap buttonStart", "wait 2", "tap buttonRunBeginner", "wait 4.5", "show");
 			// The run starts with the life-up offer: one of the seven saved lives, for this run.

@@ -8,27 +8,17 @@ namespace Tests
 	// tips, pause, game over with retry and menu, and the run's counters on the HUD.
 	public class RunTests
 	{
-		// A saved-data file with how-to off and the given keys and values.
-		private static string HowToOff(params object[] saved)
-		{
-			object[] all = new object[saved.Length + 2];
-			all[0] = "howToOn";
-			all[1] = 0;
-			saved.CopyTo(all, 2);
-			return Session.SavedData(all);
-		}
-
 		private static Session AtMainMenu(bool desktop, params object[] saved)
 		{
-			Session session = new Session(desktop, HowToOff(saved));
+			Session session = new Session(desktop, Session.HowToOff(saved));
 			session.ToMainMenu();
 			return session;
 		}
 
 		private static Session AtStageSelect(bool desktop, params object[] saved)
 		{
-			Session session = AtMainMenu(desktop, saved);
-			session.Run("tap buttonStart", "wait 2");
+			Session session = new Session(desktop, Session.HowToOff(saved));
+			session.ToStageSelect();
 			return session;
 		}
 
@@ -324,7 +314,7 @@ namespace Tests
 
 		private static void AdvancedGameOver()
 		{
-			Session session = new Session(false, HowToOff(Advanced));
+			Session session = new Session(false, Session.HowToOff(Advanced));
 			session.Run("wait 14", "tap buttonGPlusSignIn", "wait 2", "tap buttonStart", "wait 2", "tap buttonRunAdvanced");
 			// With no input the player meets an obstacle within 12 s.
 			for (int i = 0; i < 12 * 30 && LoopHandler.loopMainState != LoopHandler.GAMEOVER_STATE; i++) session.Run("wait 0.0333");

@@ -30,6 +30,16 @@ namespace Tests
 			return path;
 		}
 
+		// A saved-data file with how-to off (no tips at level 0) and the given keys and values.
+		public static string HowToOff(params object[] keysAndValues)
+		{
+			object[] all = new object[keysAndValues.Length + 2];
+			all[0] = "howToOn";
+			all[1] = 0;
+			keysAndValues.CopyTo(all, 2);
+			return SavedData(all);
+		}
+
 		// Runs the commands and answers what they printed.
 		public string Run(params string[] commands)
 		{
@@ -47,6 +57,14 @@ namespace Tests
 			printed += Run("wait 2");
 			Assert.Equal(LoopHandler.MAIN_STATE, LoopHandler.loopMainState);
 			return printed;
+		}
+
+		// On from the main menu to the stage select.
+		public void ToStageSelect()
+		{
+			ToMainMenu();
+			Run("tap buttonStart", "wait 2");
+			Assert.Equal(LoopHandler.STAGE_STATE, LoopHandler.loopMainState);
 		}
 
 		public void NoErrors()

@@ -13,9 +13,7 @@ namespace Tests
 		private static Session AtStageSelect(bool desktop, params object[] saved)
 		{
 			Session session = new Session(desktop, Session.SavedData(saved));
-			session.ToMainMenu();
-			session.Run("tap buttonStart", "wait 2");
-			Assert.Equal(LoopHandler.STAGE_STATE, LoopHandler.loopMainState);
+			session.ToStageSelect();
 			return session;
 		}
 
@@ -252,7 +250,7 @@ namespace Tests
 
 		private static void RemoveAdsAndroid()
 		{
-			Session session = new Session(false, Session.SavedData("availableCoins", 45000, "howToOn", 0));
+			Session session = new Session(false, Session.HowToOff("availableCoins", 45000));
 			session.ToMainMenu();
 			Assert.Contains("* ad: banner phone_320x50 created", session.Run("tap buttonStart", "wait 2", "tap buttonRunBeginner", "wait 5"));
 			session.Run("tap buttonPause", "wait 1", "tap buttonMenu01", "wait 4", "tap buttonStart", "wait 2");
