@@ -49,7 +49,8 @@ public class HowToPlayManager : MonoBehaviour
 
 	/// <summary>
 	/// Marks the tip on screen as shown and saves it, then shows the next tip still due. True when
-	/// no tip is left (the tip is hidden and the game goes on), false when the next one shows.
+	/// no tip is left (the tip is hidden and the game goes on), false when the next one shows: it
+	/// asks LoopHandler for its how-to pause again, which puts its overlay state back to shown.
 	/// </summary>
 	public bool Clear()
 	{
@@ -61,6 +62,10 @@ public class HowToPlayManager : MonoBehaviour
 		}
 
 		ShowNextTip();
+		if (currentTip != NONE)
+		{
+			LoopHandler.needHowToPlayPause = true;
+		}
 
 		return currentTip == NONE;
 	}
