@@ -53,6 +53,11 @@ namespace Example
 					Frame();
 					EngineHost.KeysDown.Clear();
 					break;
+				case "rightclick":
+					EngineHost.RightMouseHeld = EngineHost.RightMouseDown = true;
+					Frame();
+					EngineHost.RightMouseHeld = EngineHost.RightMouseDown = false;
+					break;
 				case "tilt": EngineHost.Acceleration = new Vector3(Number(argument), 0, 0); break;
 				case "axis": EngineHost.HorizontalAxis = Number(argument); break;
 				case "alert":

@@ -99,7 +99,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void OnDesktopTheUpKeyJumpsTheMouseShootsAndTheAxisSteers() { Fresh.Run(DesktopControls); }
+		public void OnDesktopTheUpKeyJumpsTheMouseShootsTheAxisSteersAndTheRightButtonStartsRobotMode() { Fresh.Run(DesktopControls); }
 
 		private static void DesktopControls()
 		{
@@ -122,6 +122,13 @@ namespace Tests
 			Assert.Equal(PlayerHandler.PLAYER_LATERAL_LIMIT, Player().x);
 			session.Run("axis 1", "wait 0.5", "axis 0");
 			Assert.Equal(-PlayerHandler.PLAYER_LATERAL_LIMIT, Player().x);
+
+			// The right button starts robot mode.
+			Assert.False(PlayerHandler.enableExoskeleton);
+			string robot = session.Run("rightclick", "wait 1", "show");
+			Assert.True(PlayerHandler.enableExoskeleton);
+			Assert.DoesNotContain("buttonActionShoot", robot);
+			Assert.DoesNotContain("textShootLeft", robot);
 			session.NoErrors();
 		}
 
@@ -143,8 +150,10 @@ namespace Tests
 			Vector3 stopped = Player();
 			session.Run("wait 1");
 			Assert.Equal(stopped, Player());
+			// Back is refused on every tip, and the music goes on.
 			for (int i = 1; i < tips.Length; i++)
-				Assert.Contains("buttons: buttonResume02\n  howToText: " + tips[i] + "\n", session.Run("tap buttonResume02", "wait 0.5", "show"));
+				Assert.Contains("state PLAY_STATE\nbuttons: buttonResume02\n  howToText: " + tips[i] + "\nmusic: low_down_60_loop\n",
+					session.Run("tap buttonResume02", "wait 0.5", "key escape", "wait 0.5", "show"));
 
 			string resumed = session.Run("tap buttonResume02", "wait 0.5", "show");
 			Assert.DoesNotContain("howToText", resumed);

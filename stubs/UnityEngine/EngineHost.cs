@@ -13,6 +13,8 @@ namespace UnityEngine
 		public static Touch[] Touches = new Touch[0];
 		public static bool MouseHeld;
 		public static bool MouseDown;
+		public static bool RightMouseHeld;
+		public static bool RightMouseDown;
 		public static Vector3 MousePosition;
 		public static HashSet<string> KeysDown = new HashSet<string>();
 		public static float HorizontalAxis;

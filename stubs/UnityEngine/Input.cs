@@ -50,9 +50,9 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get { return EngineHost.MousePosition; } }
 		public static Vector3 acceleration { get { return EngineHost.Acceleration; } }
 
-		// Button 0 is the one the host drives; there is no other button.
-		public static bool GetMouseButton(int button) { return button == 0 && EngineHost.MouseHeld; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && EngineHost.MouseDown; }
+		// Buttons 0 (left) and 1 (right) are the ones the host drives.
+		public static bool GetMouseButton(int button) { return button == 0 ? EngineHost.MouseHeld : button == 1 && EngineHost.RightMouseHeld; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 ? EngineHost.MouseDown : button == 1 && EngineHost.RightMouseDown; }
 
 		public static bool GetKeyDown(string name) { return EngineHost.KeysDown != null && EngineHost.KeysDown.Contains(name); }
 		public static bool GetKeyDown(KeyCode key) { return GetKeyDown(KeyName(key)); }
