@@ -169,11 +169,11 @@ public class ElementHandler : MonoBehaviour
 		}
 		else if (type == TYPE_BARRIER_03)
 		{
-			// Rolls the barrier 90 degrees onto its side. baseValue is the x centre for the
-			// sideways sweep.
+			// Rolls the barrier 90 degrees onto its side. baseValue is the centre for the
+			// sideways sweep across the lanes: x heading up or down, z heading left or right.
 			rotVec.z = 90;
 			objectParent.localEulerAngles = rotVec;
-			baseValue = objectParent.position.x;
+			baseValue = (rotVec.y == 90 || rotVec.y == 270) ? objectParent.position.z : objectParent.position.x;
 		}
 		else if (type == TYPE_BARRIER_04)
 		{
@@ -286,7 +286,10 @@ public class ElementHandler : MonoBehaviour
 
 				yRotAcc += t;
 				Vector3 parentPos = objectParent.position;
-				parentPos.x = baseValue + Mathf.Sin(yRotAcc * 2) * 1.5f;
+				if (rotVec.y == 90 || rotVec.y == 270)
+					parentPos.z = baseValue + Mathf.Sin(yRotAcc * 2) * 1.5f;
+				else
+					parentPos.x = baseValue + Mathf.Sin(yRotAcc * 2) * 1.5f;
 				objectParent.position = parentPos;
 			}
 			else if (type == TYPE_BARRIER_04)

@@ -904,10 +904,10 @@ public class ElementsGenerator : MonoBehaviour
 										  (enemyHandlerList == alien03BlueList) )
 								{
 									checkRadius = 2;
-									// alien03 checks 2 units further in the travel direction than
-									// the others. With the up direction this gives a 16-unit
-									// capsule instead of 14.
-									boxPosScale.z = boxPosScale.z + 2;
+									// alien03 checks 2 units (a seventh of 14) further in the
+									// travel direction than the others. With the up direction this
+									// gives a 16-unit capsule instead of 14.
+									boxPosScale = boxPosScale + new Vector3(boxPosScale.x, 0, boxPosScale.z) / 7;
 								}
 								else if ( (enemyHandlerList == alien04GreenList) ||
 										  (enemyHandlerList == alien04RedList) ||
@@ -1007,7 +1007,7 @@ public class ElementsGenerator : MonoBehaviour
 											  (enemyHandlerList == alien03RedList) ||
 											  (enemyHandlerList == alien03BlueList) )
 									{
-										boxPosScale.z = boxPosScale.z + 2;
+										boxPosScale = boxPosScale + new Vector3(boxPosScale.x, 0, boxPosScale.z) / 7;
 									}
 									if (Physics.CheckCapsule(genPos, genPos+boxPosScale+offsetPos, checkRadius, layerMask))
 									{

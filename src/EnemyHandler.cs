@@ -276,9 +276,9 @@ public class EnemyHandler : MonoBehaviour {
 		
 		rotVec.x = rotVec.z = 0;
 		
-		// Facing the player's direction: a player heading up keeps y=0, any other direction keeps
-		// the 180 from the previous value.
+		// Facing the player's direction: a player heading up gives y=0, any other direction 180.
 		if( PlayerHandler.currentDir == PlayerHandler.DIR_UP ) rotVec.y = 0;
+		else rotVec.y = 180;
 		
 		objectTransform.localEulerAngles = rotVec;
 		
@@ -1600,8 +1600,9 @@ public class EnemyHandler : MonoBehaviour {
 					}
 				}
 				
-				// The kill handling below runs for every explosion contact, including a boss that
-				// survived. Score here gives ALIEN_02 x5, unlike x2 from shots.
+				// The kill handling below runs for every explosion contact; a boss that survived
+				// restores no life and counts no kill. Score here gives ALIEN_02 x5, unlike x2 from
+				// shots.
 				if( enemyShootScript != null ) enemyShootScript.state = DEAD;
 				
 				if( type == ALIEN_01_GREEN || type == ALIEN_01_RED || type == ALIEN_01_BLUE || type == ALIEN_03_GREEN || type == ALIEN_03_BLUE ) {
@@ -1646,7 +1647,7 @@ public class EnemyHandler : MonoBehaviour {
 					}
 				}
 				
-				if( PlayerHandler.enableExoskeleton ) {
+				if( state == DEAD && PlayerHandler.enableExoskeleton ) {
 					PlayerHandler.exoskeletonLife += 1.5f;
 					if( PlayerHandler.exoskeletonLife > 100 ) PlayerHandler.exoskeletonLife = 100;
 				}
@@ -1656,9 +1657,9 @@ public class EnemyHandler : MonoBehaviour {
 				else if( type == ALIEN_03_GREEN || type == ALIEN_03_RED || type == ALIEN_03_BLUE ) ScoreHandler.ComputeScore( ENEMY_SCORE*15, false, Vector3.zero );
 				else if( type == ALIEN_04_GREEN || type == ALIEN_04_RED || type == ALIEN_04_BLUE ) ScoreHandler.ComputeScore( ENEMY_SCORE, false, Vector3.zero );
 				
-				ScoreHandler.enemiesKilledCount++;
+				if( state == DEAD ) ScoreHandler.enemiesKilledCount++;
 				
-				LoopHandler.needAlienScoreText = true;
+				if( state == DEAD ) LoopHandler.needAlienScoreText = true;
 				
 				if( type == ALIEN_SHIP_CORE_BOSS ) {
 					tmpVec.x = objectTransform.position.x;

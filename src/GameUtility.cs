@@ -9,7 +9,7 @@ public class GameUtility : MonoBehaviour {
 	public static float ComputeOrientedAngleSlow1(Vector3 vecN1, Vector3 vecN2) {
 		// Only x and y are used, so the result is in degrees within -360..360 and is not wrapped
 		// to -180..180.
-		float angle = Mathf.Rad2Deg * (Mathf.Atan2(vecN2.y, vecN2.x) - Mathf.Atan2(vecN1.y, vecN1.x));
+		float angle = Mathf.Rad2Deg * (Mathf.Atan2(vecN1.y, vecN1.x) - Mathf.Atan2(vecN2.y, vecN2.x));
 		// Differences under 0.001 degrees are returned as exactly zero.
 		if (Mathf.Abs(angle) > 0.001f) return angle;
 		else return 0;
@@ -25,8 +25,8 @@ public class GameUtility : MonoBehaviour {
 	
 	// METODO MAS RAPIDO PARA EL CALCULO DE COORDENADAS ORIENTADAS
 	public static float ComputeOrientedAngleFast(Vector3 v1, Vector3 v2) {
-        // Acos assumes unit vectors; a dot product slightly outside -1..1 from rounding gives NaN.
-        float angle = Mathf.Rad2Deg * (Mathf.Acos(Vector3.Dot(v1, v2)));
+        // Acos assumes unit vectors; the dot product is clamped to -1..1, where rounding can take it.
+        float angle = Mathf.Rad2Deg * (Mathf.Acos(Mathf.Clamp(Vector3.Dot(v1, v2), -1f, 1f)));
         if (Mathf.Abs(angle) > 0.001f)
 			return (Vector3.Cross(v2, v1).z >= 0) ? angle : -angle;
 		return 0;

@@ -315,6 +315,8 @@ public partial class LoopHandler : MonoBehaviour
 		}
 		
 		eGameTitleRenderer.material.mainTexture = null;
+
+		gameTitleParticleFX.renderer.material.mainTexture = null;
 		
 		eCoin01Renderer.material.mainTexture = null;
 		eCoin02Renderer.material.mainTexture = null;
@@ -412,6 +414,9 @@ public partial class LoopHandler : MonoBehaviour
 		
 		eGameOverCoinRenderer.material.mainTexture = null;
 		eGameOverStarRenderer.material.mainTexture = null;
+
+		energyBarBackgroundRenderer.material.mainTexture = null;
+		energyBarForegroundRenderer.material.mainTexture = null;
 
 		buttonMenu01Renderer.material.mainTexture = null;
 		buttonMenu02Renderer.material.mainTexture = null;

@@ -299,10 +299,10 @@ public class PlayerHandler : MonoBehaviour {
 
 		if ( LoopHandler.devicePlatform != LoopHandler.PLATFORM_DESKTOP ) {
 			float ppi = Screen.dpi;
-			// The swipe threshold is scaled inversely with screen density so a gesture covers
-			// about the same physical distance on every device. For example, at 436 ppi it is 50 *
-			// 218.1045 / 436 ≈ 25 pixels.
-			if ( ppi > 0 ) pixelDeltaAction = BASE_PIXEL_DELTA_ACTION * BASE_DPI / ppi;
+			// The swipe threshold grows with screen density so a gesture covers about the same
+			// physical distance on every device. For example, at 436 ppi it is 50 * 436 /
+			// 218.1045 ≈ 100 pixels.
+			if ( ppi > 0 ) pixelDeltaAction = BASE_PIXEL_DELTA_ACTION * ppi / BASE_DPI;
 			else 		   {
 				// Screen.dpi can report 0 when the density is unknown. In that case the threshold
 				// comes from fixed values chosen by tablet or phone and by screen height, and

@@ -96,9 +96,9 @@ public class ShootHandler : MonoBehaviour
             // dirVec, so the actual travel is along +right.
             dirVec = -objectTransform.right;
         }
-        else if(type == TYPE_EXOSKELETON || dir == CENTRAL)
+        else if(dir == CENTRAL)
         {
-            // Exoskeleton shots always use forward, whatever dir is passed in.
+            // The exoskeleton fires only LEFT and RIGHT, so its two guns take the angled vectors.
             dirVec = objectTransform.forward;
         }
         else if(dir == LEFT)

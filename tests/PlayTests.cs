@@ -169,7 +169,7 @@ namespace Tests
 			Assert.False(PlayerHandler.objectTransform.GetComponent<PlayerHandler>().fxMegaBombHandler.gameObject.activeSelf);
 
 			// Invincibility, offered when a level-up's roll asks for it, puts him in the robot suit
-			// for its time (level 3 of the shop's upgrade): it takes what he runs into.
+			// for its time (level 3 of the shop's upgrade).
 			LoopHandler.needInvincibilityButton = true;
 			string robot = session.Run("wait 0.1", "show");
 			Assert.Contains("buttonInvincibilityInGame", robot);
@@ -178,19 +178,8 @@ namespace Tests
 			Assert.True(PlayerHandler.enableExoskeleton);
 			Assert.NotNull(Host.Find("energyBarBackground"));
 			Assert.DoesNotContain("buttonActionShoot", session.Run("show"));
-			// He steers into the aliens that come: the suit takes the blow (20 of its 100) instead
-			// of him.
-			bool hit = false;
-			for (float life = 100; PlayerHandler.enableExoskeleton; life = PlayerHandler.exoskeletonLife)
-			{
-				Vector3 me = PlayerHandler.objectTransform.position;
-				EnemyHandler alien = Live<EnemyHandler>().Find(e => e.state == EnemyHandler.LIVE && me.z - e.transform.position.z > 0 && me.z - e.transform.position.z < 30);
-				float steer = alien == null ? 0 : Mathf.Clamp(2 * (me.x - alien.transform.position.x), -1, 1);
-				session.Run((desktop ? "axis " : "tilt ") + steer.ToString("0.0", CultureInfo.InvariantCulture), "wait 0.0333");
-				hit |= life - PlayerHandler.exoskeletonLife >= 20 && PlayerHandler.state == PlayerHandler.LIVE;
-			}
-			session.Run(desktop ? "axis 0" : "tilt 0");
-			Assert.True(hit);
+			for (int i = 0; i < 300 && PlayerHandler.enableExoskeleton; i++) session.Run("wait 0.1");
+			Assert.False(PlayerHandler.enableExoskeleton);
 
 			// The run goes on past his first death, with the life taken at the start: a new player
 			// takes his place, and only the second death ends the run.
@@ -257,6 +246,14 @@ namespace Tests
 			EnemyHandler boss = Boss();
 			Assert.Equal(8, StageHandler.envBossLevel);
 			Assert.Equal(29, boss.hp);
+			// A megabomb takes 5 of its hit points: it lives on, and no kill is counted.
+			LoopHandler.needMegabombButton = true;
+			Assert.True(PlayUntil(session, 10, () => Host.Find("buttonMegabombInGame") != null, spareTheBoss: true));
+			int kills = ScoreHandler.enemiesKilledCount;
+			session.Run("tap buttonMegabombInGame", "wait 0.5");
+			Assert.Equal(24, boss.hp);
+			Assert.Equal(EnemyHandler.LIVE, boss.state);
+			Assert.Equal(kills, ScoreHandler.enemiesKilledCount);
 			bool raised = false, lowered = false, beam = false;
 			Assert.True(PlayUntil(session, 30, () => {
 				// Its dodge raises the arm and brings it down again.

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -95,6 +96,32 @@ namespace Tests
 			Assert.DoesNotContain("buttonInvincibilityInGame", robot);
 			Assert.DoesNotContain("buttonActionShoot", robot);
 			Assert.DoesNotContain("textShootLeft", robot);
+			// Its two guns fire at an angle, each towards the other's side.
+			bool leftward = false, rightward = false;
+			for (int i = 0; i < 30 && !(leftward && rightward); i++)
+			{
+				Dictionary<ShootHandler, float> shots = new Dictionary<ShootHandler, float>();
+				foreach (GameObject go in EngineHost.SceneObjects)
+				{
+					ShootHandler gun = go.GetComponent<ShootHandler>();
+					if (gun != null && !gun.isFree && gun.type == ShootHandler.TYPE_EXOSKELETON) shots[gun] = gun.transform.position.x;
+				}
+				session.Run("wait 0.0333");
+				foreach (KeyValuePair<ShootHandler, float> gun in shots)
+				{
+					leftward |= gun.Key.transform.position.x < gun.Value;
+					rightward |= gun.Key.transform.position.x > gun.Value;
+				}
+			}
+			Assert.True(leftward && rightward, "leftward " + leftward + " rightward " + rightward);
+			// The suit takes what he runs into (20 of its 100) instead of him.
+			bool hit = false;
+			for (float life = PlayerHandler.exoskeletonLife; PlayerHandler.enableExoskeleton && !hit; life = PlayerHandler.exoskeletonLife)
+			{
+				session.Run("wait 0.0333");
+				hit = life - PlayerHandler.exoskeletonLife >= 20 && PlayerHandler.state == PlayerHandler.LIVE;
+			}
+			Assert.True(hit);
 			session.NoErrors();
 		}
 
