@@ -78,9 +78,11 @@ namespace Example
 			player.bazookaShootTransform = Build.Object("bazookaShoot", t, new Vector3(0.4f, 1.4f, 1.2f)).transform;
 
 			// The flame's damage: PlayerHandler sizes it along its local -z (10 long, 20 in boss
-			// mode), so it is turned to face ahead of the player.
+			// mode), so it is turned to face ahead of the player. Then it is moved, in place, onto
+			// the flamethrower's model, so it is put away with the weapon.
 			GameObject flameDamage = Build.Object("flamethrowerCollider", t, Vector3.zero);
 			flameDamage.transform.localEulerAngles = new Vector3(0, 180, 0);
+			flameDamage.transform.parent = flamethrower.transform;
 			flameDamage.layer = StageHandler.PLAYER_SHOOT;
 			flameDamage.tag = StageHandler.WPN_FLAMETHROWER;
 			BoxCollider flameBox = Parts.Trigger(flameDamage, new Vector3(0, 1.4f, -5), new Vector3(2.5f, 1.5f, 10));
